@@ -65,7 +65,7 @@ public static class Program
     }
 
     /// <summary>The scene's name, then each active object, indented under its parent, with its
-    /// world position and what its text, image, sound and collider show.</summary>
+    /// world position and turn and what its text, image, sound and collider show.</summary>
     public static string Show()
     {
         var s = new StringBuilder("scene " + Engine.Scene + "\n");
@@ -74,6 +74,7 @@ public static class Program
         {
             for (var p = g.transform.parent; p != null; p = p.parent) s.Append("  ");
             s.Append(g.name).Append(' ').Append(g.transform.position);
+            if (g.transform.rotation != Quaternion.identity) s.Append(" turned ").Append(g.transform.eulerAngles);
             var text = g.GetComponent<Text>();
             if (text != null) s.Append(" \"").Append(text.text).Append('"');
             var image = g.GetComponent<Image>();
