@@ -110,7 +110,7 @@ public class CreateMonster : MonoBehaviour {
 				flagi4 = amountMonster - (flagi1 + flagi2 + flagi3);
 
 			} else if (flagi1 + flagi2 > 10) {
-				flagi3 = Random.Range (3, amountMonster - (flagi1 + flagi2));
+				flagi3 = Random.Range (2, amountMonster - (flagi1 + flagi2));
 				flagi4 = amountMonster - (flagi1 + flagi2 + flagi3);
 
 			}
