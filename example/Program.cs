@@ -64,6 +64,8 @@ public static class Program
         return "nothing active has " + method + "\n";
     }
 
+    static string Rounded(float f) => (MathF.Round(f, 2) + 0f).ToString(CultureInfo.InvariantCulture);
+
     /// <summary>The scene's name, then each active object, indented under its parent, with its
     /// world position and turn and what its text, image, sound and collider show.</summary>
     public static string Show()
@@ -85,7 +87,7 @@ public static class Program
             if (g.GetComponent<Collider>() != null && camera != null)
             {
                 var point = camera.WorldToScreenPoint(g.transform.position);
-                s.Append(string.Format(CultureInfo.InvariantCulture, " at {0:0.##} {1:0.##}", point.x, point.y));
+                s.Append(" at ").Append(Rounded(point.x)).Append(' ').Append(Rounded(point.y));
             }
             s.Append('\n');
         }

@@ -21,7 +21,11 @@ public static class Scenes
     static GameObject Make(string name, GameObject parent = null, bool active = true)
     {
         var g = new GameObject(name);
-        if (parent != null) g.transform.parent = parent.transform;
+        if (parent != null)
+        {
+            g.transform.parent = parent.transform;
+            g.transform.localPosition = Vector3.zero;
+        }
         g.SetActive(active);
         return g;
     }
@@ -216,6 +220,7 @@ public static class Scenes
         hero.gameObject.AddComponent<Animator>();
         hero.MainTower = mainTower;
         hero.BulletHero = Bullet("HeroBullet", typeof(HeroBullet));
+        hero.BulletHero.GetComponent<HeroBullet>().speed = 5;
 
         var stone = Make("Stone");
         stone.transform.rotation = Quaternion.Euler(-90, 0, 0);

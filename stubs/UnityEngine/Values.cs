@@ -52,8 +52,10 @@ namespace UnityEngine
             return m <= maxDistanceDelta || m == 0 ? target : current + d * (maxDistanceDelta / m);
         }
 
-        public override string ToString() =>
-            string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
+        /// <summary>Each coordinate to two decimals.</summary>
+        public override string ToString() => "(" + Format(x) + ", " + Format(y) + ", " + Format(z) + ")";
+
+        static string Format(float f) => (MathF.Round(f, 2) + 0f).ToString(CultureInfo.InvariantCulture);
     }
 
     public struct Quaternion
@@ -142,10 +144,11 @@ namespace UnityEngine
         {
             get
             {
-                float sinX = Math.Clamp(2 * (w * x - y * z), -1, 1), ex = MathF.Asin(sinX), ey, ez = 0;
-                if (MathF.Abs(sinX) < 0.99999f)
+                float r02 = 2 * (x * z + w * y), r22 = 1 - 2 * (x * x + y * y), cosX = MathF.Sqrt(r02 * r02 + r22 * r22);
+                float ex = MathF.Atan2(2 * (w * x - y * z), cosX), ey, ez = 0;
+                if (cosX > 1e-5f)
                 {
-                    ey = MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+                    ey = MathF.Atan2(r02, r22);
                     ez = MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
                 }
                 else ey = MathF.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
