@@ -64,7 +64,7 @@ public static class Program
         return "nothing active has " + method + "\n";
     }
 
-    static string Rounded(float f) => (MathF.Round(f, 2) + 0f).ToString(CultureInfo.InvariantCulture);
+    static string Rounded(float f) => (MathF.Round(f, 3) + 0f).ToString(CultureInfo.InvariantCulture);
 
     /// <summary>The scene's name, then each active object, indented under its parent, with its
     /// world position and turn and what its text, image, sound and collider show.</summary>

@@ -30,7 +30,10 @@ namespace UnityEngine.UI
 
     public sealed class Image : Component
     {
-        public float fillAmount = 1;
+        float fill = 1;
+
+        /// <summary>Kept between 0 and 1.</summary>
+        public float fillAmount { get => fill; set => fill = System.Math.Clamp(value, 0, 1); }
         public Sprite sprite;
     }
 

@@ -52,10 +52,10 @@ namespace UnityEngine
             return m <= maxDistanceDelta || m == 0 ? target : current + d * (maxDistanceDelta / m);
         }
 
-        /// <summary>Each coordinate to two decimals.</summary>
+        /// <summary>Each coordinate to three decimals.</summary>
         public override string ToString() => "(" + Format(x) + ", " + Format(y) + ", " + Format(z) + ")";
 
-        static string Format(float f) => (MathF.Round(f, 2) + 0f).ToString(CultureInfo.InvariantCulture);
+        static string Format(float f) => (MathF.Round(f, 3) + 0f).ToString(CultureInfo.InvariantCulture);
     }
 
     public struct Quaternion
