@@ -66,7 +66,7 @@ public class PuzzleTests : Play
     }
 
     [Fact]
-    public void AMissTurnsBothCardsBackAndCostsTwoSeconds()
+    public void ATapBesideTheCardsFlipsNoneAndAMissTurnsBothBackForTwoSeconds()
     {
         StartRound();
         Tap(1);
@@ -77,5 +77,7 @@ public class PuzzleTests : Play
         Assert.False(GameObject.Find("Card1").GetComponent<CardStatus>().FrontImage);
         Assert.Equal(Quaternion.Euler(0, 270, 0), GameObject.Find("Card3").transform.rotation);
         Assert.Equal("0", Text("ScoreText"));
+        Do("tap 30 30", "wait 0.6");
+        Assert.DoesNotContain(Engine.Objects, g => g.tag == "Card" && g.GetComponent<CardStatus>().FrontImage);
     }
 }

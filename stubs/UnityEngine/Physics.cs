@@ -76,7 +76,7 @@ namespace UnityEngine
             foreach (var c in Engine.Active().SelectMany(g => g.components).OfType<BoxCollider>())
             {
                 float t = (layerMask & (1 << c.gameObject.layer)) != 0 ? c.Hit(ray) : float.PositiveInfinity;
-                if (t <= best)
+                if (t <= best && t < float.PositiveInfinity)
                 {
                     best = t;
                     hitInfo.collider = c;
