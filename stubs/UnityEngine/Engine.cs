@@ -66,7 +66,8 @@ namespace UnityEngine
         }
 
         /// <summary>Replaces the scene's objects, but those kept by DontDestroyOnLoad, with the named
-        /// scene, whose objects then have Awake and Start.</summary>
+        /// scene, whose objects then have Awake and Start. Colliders that overlap as the scene is
+        /// built count as touching already: they send no OnTriggerEnter.</summary>
         public static void Load(string name)
         {
             if (!scenes.TryGetValue(name, out var build))
