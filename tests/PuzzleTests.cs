@@ -24,6 +24,7 @@ public class PuzzleTests : Play
         Engine.Load("MainMenu");
         Do("press CardGameMode", "press YESConfirmationPanelFunction", "wait 3");
         Assert.True(GameObject.Find("PuzzelTutorialPage1") != null);
+        Assert.True(SoundManager.soundmanager.PuzzleSound.isPlaying);
         Assert.Equal(Quaternion.Euler(0, 270, 0), GameObject.Find("Card1").transform.rotation);
         Do("press NextPageTutorialPage", "press NextPageTutorialPage", "press BackPageTutorialPage");
         Assert.True(GameObject.Find("PuzzelTutorialPage2") != null);
@@ -42,6 +43,7 @@ public class PuzzleTests : Play
         Assert.Equal("2", Text("CrystalText"));
         Do("press BackToMainMenu");
         Assert.Equal(("7", "1"), (Text("Crystal"), Text("Coin")));
+        Assert.Equal((true, false), (SoundManager.soundmanager.MenuSound.isPlaying, SoundManager.soundmanager.PuzzleSound.isPlaying));
 
         Do("press CardGameMode", "press YESConfirmationPanelFunction");
         Assert.Null(GameObject.Find("PuzzelTutorialPage1"));
