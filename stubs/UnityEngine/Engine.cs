@@ -40,8 +40,7 @@ namespace UnityEngine
         /// <summary>Takes the object out of the scene; Resources.Load hands it out by path.</summary>
         public static void AddPrefab(string path, GameObject prefab)
         {
-            roots.Remove(prefab.transform);
-            version++;
+            prefab.transform.Detach();
             prefabs[path] = prefab;
         }
 
@@ -245,8 +244,7 @@ namespace UnityEngine
         static void Kill(GameObject g)
         {
             if (g.destroyed) return;
-            g.transform.Attach(null);
-            roots.Remove(g.transform);
+            g.transform.Detach();
             void Mark(Transform t)
             {
                 t.gameObject.destroyed = t.destroyed = true;

@@ -29,9 +29,16 @@ namespace UnityEngine
 
         internal void Attach(Transform newParent)
         {
-            (parentTransform == null ? Engine.roots : parentTransform.children).Remove(this);
+            Detach();
             parentTransform = newParent;
             (newParent == null ? Engine.roots : newParent.children).Add(this);
+        }
+
+        /// <summary>Takes the object out of its parent, or out of the scene's root.</summary>
+        internal void Detach()
+        {
+            (parentTransform == null ? Engine.roots : parentTransform.children).Remove(this);
+            parentTransform = null;
             Engine.version++;
         }
 
