@@ -118,6 +118,18 @@ public class TowerAttribute : MonoBehaviour {
 	{
 		// MaxTowerHealth of zero would divide by zero here.
 		Healthbar.fillAmount = TowerHealthRemaining / MaxTowerHealth;
+
+		TowerHealthBar screenBar = GameObject.FindObjectOfType<TowerHealthBar>();
+		if(this.gameObject.name == "MainTower")
+			screenBar.UpdateMainTowerHealthBar(TowerHealthRemaining, MaxTowerHealth);
+		else if(this.gameObject.name == "FireTower")
+			screenBar.UpdateFireTowerHealthBar(TowerHealthRemaining, MaxTowerHealth);
+		else if(this.gameObject.name == "WaterTower")
+			screenBar.UpdateWaterTowerHealthBar(TowerHealthRemaining, MaxTowerHealth);
+		else if(this.gameObject.name == "EarthTower")
+			screenBar.UpdateEarthTowerHealthBar(TowerHealthRemaining, MaxTowerHealth);
+		else if(this.gameObject.name == "WindTower")
+			screenBar.UpdateWindTowerHealthBar(TowerHealthRemaining, MaxTowerHealth);
 	}
 
 	public void SetActiveFalse(){

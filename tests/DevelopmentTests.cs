@@ -9,12 +9,12 @@ public class DevelopmentTests : Play
     static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
     [Fact]
-    public void BarsTurnWithTheCameraAndTheHealthBarCallsFillThem()
+    public void BarsTurnWithTheCameraAndTheScreenBarsFollowTheStruckTowers()
     {
         Engine.Load("MainMenu");
         GameData.gamedata.DoneWithFirstMainTutorial = true;
         Engine.Load("Main");
-        Do("wait 7");
+        Do("wait 45");
         var camera = Camera.main.transform;
         var towerBar = GameObject.Find("EarthTower").transform.FindChild("HealthBarCanvas");
         var before = towerBar.rotation;
@@ -25,16 +25,19 @@ public class DevelopmentTests : Play
         Assert.True(towerBar.rotation != before);
         Assert.True(towerBar.rotation == Quaternion.LookRotation(camera.rotation * Vector3.back - towerBar.position, camera.rotation * Vector3.up));
 
-        var hud = GameObject.Find("TowerHealthBar");
-        foreach (var tower in new[] { "Main", "Fire", "Water", "Earth", "Wind" })
+        var hud = GameObject.Find("TowerHealthBar").transform;
+        Image ScreenBar(string tower) => hud.FindChild(tower + "TowerBar").FindChild(tower + "TowerHealthBarPanel").GetComponent<Image>();
+        foreach (var tower in new[] { "Fire", "Water", "Earth", "Wind" })
         {
-            Do("press Update" + tower + "TowerHealthBar 30 120");
-            Assert.Equal(0.25f, hud.transform.FindChild(tower + "TowerBar").FindChild(tower + "TowerHealthBarPanel").GetComponent<Image>().fillAmount);
+            var own = GameObject.Find(tower + "Tower").GetComponent<TowerAttribute>().Healthbar.fillAmount;
+            Assert.InRange(own, 0.5f, 0.99f);
+            Assert.Equal(own, ScreenBar(tower).fillAmount);
         }
         var main = GameObject.Find("MainTower").GetComponent<TowerAttribute>();
         main.TowerHealthRemaining = 150;
         main.UpdateHealthBar();
         Assert.Equal(0.25f, main.Healthbar.fillAmount);
+        Assert.Equal(0.25f, ScreenBar("Main").fillAmount);
         var dead = GameObject.Find("EarthTower").GetComponent<TowerAttribute>().DeadTower;
         dead.SetActive(true);
         Do("press Destroy");
