@@ -8,7 +8,7 @@ public class FollowingCamera : MonoBehaviour
 	{
 		// The bar is re-aimed every frame and uses the camera's up vector, so it turns with the
 		// camera.
-		transform.LookAt (MainCamera.transform.rotation * Vector3.back,
+		transform.LookAt (transform.position + MainCamera.transform.rotation * Vector3.back,
 		                  MainCamera.transform.rotation * Vector3.up);
 	}
 }

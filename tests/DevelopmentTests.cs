@@ -23,7 +23,7 @@ public class DevelopmentTests : Play
         var monsterBar = GameObject.Find("HealthBarBG").transform.parent;
         Assert.InRange(Distance(camera.forward, monsterBar.forward), 0, 1e-4f);
         Assert.True(towerBar.rotation != before);
-        Assert.True(towerBar.rotation == Quaternion.LookRotation(camera.rotation * Vector3.back - towerBar.position, camera.rotation * Vector3.up));
+        Assert.True(towerBar.rotation == Quaternion.LookRotation(camera.rotation * Vector3.back, camera.rotation * Vector3.up));
 
         var hud = GameObject.Find("TowerHealthBar").transform;
         Image ScreenBar(string tower) => hud.FindChild(tower + "TowerBar").FindChild(tower + "TowerHealthBarPanel").GetComponent<Image>();
