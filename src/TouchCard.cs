@@ -142,7 +142,6 @@ public class TouchCard : MonoBehaviour {
    	 	
    	 	CardChoosen[0]=null;
    	 	CardChoosen[1]=null;
-		rotatingCard = false;
    	    }
   		}
 	}

@@ -5,10 +5,10 @@ using Xunit;
 public class PuzzleTests : Play
 {
     /// <summary>Taps a card at the screen point that show gives it, then waits out its flip.</summary>
-    static void Tap(int card)
+    static void Tap(int card, string then = "wait 0.6")
     {
         var p = Camera.main.WorldToScreenPoint(GameObject.Find("Card" + card).transform.position);
-        Do(FormattableString.Invariant($"tap {p.x} {p.y}"), "wait 0.6");
+        Do(FormattableString.Invariant($"tap {p.x} {p.y}"), then);
     }
 
     static void StartRound()
@@ -74,9 +74,10 @@ public class PuzzleTests : Play
         Tap(1);
         Assert.Equal("59", Text("DurationText"));
         Tap(3);
-        Do("wait 0.5");
+        Tap(1, "wait 0.5"); // ignored: card 1 is still turning back
         Assert.Equal("56", Text("DurationText")); // a tick of the clock, then the miss's two seconds
         Assert.False(GameObject.Find("Card1").GetComponent<CardStatus>().FrontImage);
+        Assert.Equal(Quaternion.Euler(0, 270, 0), GameObject.Find("Card1").transform.rotation);
         Assert.Equal(Quaternion.Euler(0, 270, 0), GameObject.Find("Card3").transform.rotation);
         Assert.Equal("0", Text("ScoreText"));
         Do("tap 30 30", "wait 0.6");
