@@ -327,11 +327,26 @@ public class GameData : MonoBehaviour {
             FileStream file = File.Open(Application.persistentDataPath + "/playerData.dat", FileMode.Open);
             
             // The casts throw if the file holds these objects in a different order.
-            PlayerData data = (PlayerData)bf.Deserialize(file);
-            FireTower fire = (FireTower)bf.Deserialize(file);
-            
-            // If Deserialize throws, Close is never reached and no field below is assigned.
-            file.Close();
+            PlayerData data;
+            FireTower fire;
+            try
+            {
+                data = (PlayerData)bf.Deserialize(file);
+                fire = (FireTower)bf.Deserialize(file);
+            }
+            catch (SerializationException)
+            {
+                // A file that can't be read, such as one cut short by a killed save, is removed so
+                // the first-run values below are used.
+                file.Close();
+                File.Delete(Application.persistentDataPath + "/playerData.dat");
+                LoadGame();
+                return;
+            }
+            finally
+            {
+                file.Close();
+            }
 
             EarthAttSpeedDiamondCost = data.EarthAttSpeedDiamondCostSaved;
             EarthAttSpeedLevel = data.EarthAttSpeedLevelSaved;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -22,9 +21,15 @@ public class SaveTests : Play
         var second = new GameObject("Copy").AddComponent<GameData>();
         Assert.Equal((42, 7), (second.Crystal, second.HighScore[0]));
 
-        using (var file = File.Create(Path.Combine(Engine.DataPath, "playerData.dat")))
+        var path = Path.Combine(Engine.DataPath, "playerData.dat");
+        using (var file = File.Create(path))
             new BinaryFormatter().Serialize(file, new Other());
-        Assert.Throws<SerializationException>(second.LoadGame);
-        Assert.Equal(42, second.Crystal);
+        second.LoadGame();
+        Assert.Equal((5, false), (second.Crystal, File.Exists(path)));
+
+        first.SaveGame();
+        File.WriteAllBytes(path, File.ReadAllBytes(path)[..300]); // a save cut short
+        var third = new GameObject("Third").AddComponent<GameData>();
+        Assert.Equal((5, 0), (third.Crystal, third.HighScore[0]));
     }
 }
