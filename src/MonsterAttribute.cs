@@ -235,6 +235,7 @@ public class MonsterAttribute : MonoBehaviour {
 	/// </summary>
 	void DetermineAttackPoint (string TowerName)
 	{
+		AdditionalAttack = 0;
 		if(MonsterElement == "Earth")
 		{
 			if(TowerName == "WindTower")
@@ -247,8 +248,7 @@ public class MonsterAttribute : MonoBehaviour {
 			}
 			else 
 			{
-				// AdditionalAttack is never reset, so an unmatched tower keeps the bonus from the
-				// last matched one.
+				// An unmatched tower gets no bonus.
 				return;
 			}
 		}

@@ -134,6 +134,13 @@ public class SurvivalTests : Play
                 Assert.Equal(400 - strike, Tower(column == 1 ? row.Item2 : row.Item3).TowerHealthRemaining);
             Engine.Reset();
         }
+        // Its tower fallen, a monster strikes the main tower with no bonus left over.
+        LoadMain();
+        Tower("Wind").TowerHealthRemaining = 68;
+        Spawn("Earth", 10, Tower("Wind").transform.position * 1.3f);
+        var main = Find<TowerAttribute>("MainTower");
+        Assert.True(RunUntil(() => main.TowerHealthRemaining < 600, 60));
+        Assert.Equal(600 - 55, main.TowerHealthRemaining);
     }
 
     [Fact]
