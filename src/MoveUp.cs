@@ -12,14 +12,16 @@ public class MoveUp : MonoBehaviour {
 	private void Update () {
         if (Input.GetKeyDown(KeyCode.K))
         {
-            StartCoroutine(UP());
+            // A new press restarts the rise, so only one coroutine moves the object.
+            StopCoroutine("UP");
+            StartCoroutine("UP");
         }
 	}
 
     private IEnumerator UP()
     {
-        // Repeats each frame until z reaches 2 while x and y keep their current local values.
-        while (transform.position != new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, 2f))
+        // Repeats each frame until local z reaches 2 while x and y keep their current local values.
+        while (transform.localPosition != new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, 2f))
         {
             // MoveTowards with Time.deltaTime as the step moves z by at most one unit per second,
             // so the rise does not depend on frame rate.
