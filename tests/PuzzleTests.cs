@@ -4,7 +4,7 @@ using Xunit;
 
 public class PuzzleTests : Play
 {
-    /// <summary>Taps a card at the screen point that show gives it, then waits out its flip.</summary>
+    /// <summary>Taps a card at the screen point that show gives it, then by default waits out its flip.</summary>
     static void Tap(int card, string then = "wait 0.6")
     {
         var p = Camera.main.WorldToScreenPoint(GameObject.Find("Card" + card).transform.position);
