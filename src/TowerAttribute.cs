@@ -78,8 +78,6 @@ public class TowerAttribute : MonoBehaviour {
 	/// </summary>
 	void TowerInitialization()
 	{
-		FireTower ft = new FireTower();
-		
 		//Always change this script when adding FireTowerMonster/EarthMonster/WakaWakaMonster/WaterMonster
 		if(this.gameObject.name == "EarthTower")
 		{
