@@ -19,10 +19,6 @@ public class UpgradeMenuManager : MonoBehaviour {
     public Text AmountCrystal;
 
     /// <summary>
-    /// Scratch value for rounding upgraded stats; holds nothing between upgrades.
-    /// </summary>
-    float temp;
-    /// <summary>
     /// Set by CheckingCrystal and read right after it in YesUpgrade; it keeps its last value when
     /// the level is already at max.
     /// </summary>
@@ -263,8 +259,7 @@ public class UpgradeMenuManager : MonoBehaviour {
                     // Raises the stat by 15 percent, then rounds to a whole number: 100 becomes
                     // 115, and 115 becomes 132.25, which rounds to 132.
                     GameData.gamedata.EarthAttackPointTower = GameData.gamedata.EarthAttackPointTower + ((GameData.gamedata.EarthAttackPointTower * 15) / 100);
-                    temp = Mathf.Round(GameData.gamedata.EarthAttackPointTower);
-                    GameData.gamedata.EarthAttackPointTower = temp;
+                    GameData.gamedata.EarthAttackPointTower = Mathf.Round(GameData.gamedata.EarthAttackPointTower);
                     // Attack upgrades raise the cost by a flat 5 crystals per level.
                     GameData.gamedata.EarthAttackDiamondCost = GameData.gamedata.EarthAttackDiamondCost + 5;
                     GameData.gamedata.EarthAttackLevel += 1;
@@ -302,8 +297,7 @@ public class UpgradeMenuManager : MonoBehaviour {
                 if (CanUpgrade == true && MaxHealthEarth == false)
                 {
                     GameData.gamedata.EarthMaxTowerHealth = GameData.gamedata.EarthMaxTowerHealth + ((GameData.gamedata.EarthMaxTowerHealth * 15) / 100);
-                    temp = Mathf.Round(GameData.gamedata.EarthMaxTowerHealth);
-                    GameData.gamedata.EarthMaxTowerHealth = temp;
+                    GameData.gamedata.EarthMaxTowerHealth = Mathf.Round(GameData.gamedata.EarthMaxTowerHealth);
                     // Health upgrades cost 5 crystals more per level for the elemental towers.
                     GameData.gamedata.EarthHealthDiamondCost = GameData.gamedata.EarthHealthDiamondCost + 5;
                     GameData.gamedata.EarthHealthLevel += 1;
@@ -321,8 +315,7 @@ public class UpgradeMenuManager : MonoBehaviour {
                 if (CanUpgrade == true && MaxAttWater == false)
                 {
                     GameData.gamedata.WaterAttackPointTower = GameData.gamedata.WaterAttackPointTower + ((GameData.gamedata.WaterAttackPointTower * 15) / 100);
-                    temp = Mathf.Round(GameData.gamedata.WaterAttackPointTower);
-                    GameData.gamedata.WaterAttackPointTower = temp;
+                    GameData.gamedata.WaterAttackPointTower = Mathf.Round(GameData.gamedata.WaterAttackPointTower);
                     GameData.gamedata.WaterAttackDiamondCost = GameData.gamedata.WaterAttackDiamondCost + 5;
                     GameData.gamedata.WaterAttackLevel += 1;
                     IncrementAttackPointLevel(WaterUpgradePanel, GameData.gamedata.WaterAttackLevel, GameData.gamedata.WaterAttackDiamondCost);
@@ -356,8 +349,7 @@ public class UpgradeMenuManager : MonoBehaviour {
                 if (CanUpgrade == true && MaxHealthWater == false)
                 {
                     GameData.gamedata.WaterMaxTowerHealth = GameData.gamedata.WaterMaxTowerHealth + ((GameData.gamedata.WaterMaxTowerHealth * 15) / 100);
-                    temp = Mathf.Round(GameData.gamedata.WaterMaxTowerHealth);
-                    GameData.gamedata.WaterMaxTowerHealth = temp;
+                    GameData.gamedata.WaterMaxTowerHealth = Mathf.Round(GameData.gamedata.WaterMaxTowerHealth);
                     GameData.gamedata.WaterHealthDiamondCost = GameData.gamedata.WaterHealthDiamondCost + 5;
                     GameData.gamedata.WaterHealthLevel += 1;
                     IncrementHealthLevel(WaterUpgradePanel, GameData.gamedata.WaterHealthLevel, GameData.gamedata.WaterHealthDiamondCost);
@@ -374,8 +366,7 @@ public class UpgradeMenuManager : MonoBehaviour {
                 if (CanUpgrade == true && MaxAttFire == false)
                 {
                     GameData.gamedata.FireAttackPointTower = GameData.gamedata.FireAttackPointTower + ((GameData.gamedata.FireAttackPointTower * 15) / 100);
-                    temp = Mathf.Round(GameData.gamedata.FireAttackPointTower);
-                    GameData.gamedata.FireAttackPointTower = temp;
+                    GameData.gamedata.FireAttackPointTower = Mathf.Round(GameData.gamedata.FireAttackPointTower);
                     GameData.gamedata.FireAttackDiamondCost = GameData.gamedata.FireAttackDiamondCost + 5;
                     GameData.gamedata.FireAttackLevel += 1;
                     IncrementAttackPointLevel(FireUpgradePanel, GameData.gamedata.FireAttackLevel, GameData.gamedata.FireAttackDiamondCost);
@@ -409,8 +400,7 @@ public class UpgradeMenuManager : MonoBehaviour {
                 if (CanUpgrade == true && MaxHealthFire == false)
                 {
                     GameData.gamedata.FireMaxTowerHealth = GameData.gamedata.FireMaxTowerHealth + ((GameData.gamedata.FireMaxTowerHealth * 15) / 100);
-                    temp = Mathf.Round(GameData.gamedata.FireMaxTowerHealth);
-                    GameData.gamedata.FireMaxTowerHealth = temp;
+                    GameData.gamedata.FireMaxTowerHealth = Mathf.Round(GameData.gamedata.FireMaxTowerHealth);
                     GameData.gamedata.FireHealthDiamondCost = GameData.gamedata.FireHealthDiamondCost + 5;
                     GameData.gamedata.FireHealthLevel += 1;
                     IncrementHealthLevel(FireUpgradePanel, GameData.gamedata.FireHealthLevel, GameData.gamedata.FireHealthDiamondCost);
@@ -427,8 +417,7 @@ public class UpgradeMenuManager : MonoBehaviour {
                 if (CanUpgrade == true && MaxAttWind == false)
                 {
                     GameData.gamedata.WindAttackPointTower = GameData.gamedata.WindAttackPointTower + ((GameData.gamedata.WindAttackPointTower * 15) / 100);
-                    temp = Mathf.Round(GameData.gamedata.WindAttackPointTower);
-                    GameData.gamedata.WindAttackPointTower = temp;
+                    GameData.gamedata.WindAttackPointTower = Mathf.Round(GameData.gamedata.WindAttackPointTower);
                     GameData.gamedata.WindAttackDiamondCost = GameData.gamedata.WindAttackDiamondCost + 5;
                     GameData.gamedata.WindAttackLevel += 1;
                     IncrementAttackPointLevel(WindUpgradePanel, GameData.gamedata.WindAttackLevel, GameData.gamedata.WindAttackDiamondCost);
@@ -462,8 +451,7 @@ public class UpgradeMenuManager : MonoBehaviour {
                 if (CanUpgrade == true && MaxHealthWind == false)
                 {
                     GameData.gamedata.WindMaxTowerHealth = GameData.gamedata.WindMaxTowerHealth + ((GameData.gamedata.WindMaxTowerHealth * 15) / 100);
-                    temp = Mathf.Round(GameData.gamedata.WindMaxTowerHealth);
-                    GameData.gamedata.WindMaxTowerHealth = temp;
+                    GameData.gamedata.WindMaxTowerHealth = Mathf.Round(GameData.gamedata.WindMaxTowerHealth);
                     GameData.gamedata.WindHealthDiamondCost = GameData.gamedata.WindHealthDiamondCost + 5;
                     GameData.gamedata.WindHealthLevel += 1;
                     IncrementHealthLevel(WindUpgradePanel, GameData.gamedata.WindHealthLevel, GameData.gamedata.WindHealthDiamondCost);
@@ -480,8 +468,7 @@ public class UpgradeMenuManager : MonoBehaviour {
                 if (CanUpgrade == true && MaxHealthMainTower == false)
                 {
                     GameData.gamedata.MainTowerMaxHealth = GameData.gamedata.MainTowerMaxHealth + ((GameData.gamedata.MainTowerMaxHealth * 15) / 100);
-                    temp = Mathf.Round(GameData.gamedata.MainTowerMaxHealth);
-                    GameData.gamedata.MainTowerMaxHealth = temp;
+                    GameData.gamedata.MainTowerMaxHealth = Mathf.Round(GameData.gamedata.MainTowerMaxHealth);
                     // The main tower's health costs 10 crystals more per level, more than the
                     // other towers.
                     GameData.gamedata.MainTowerHealthDiamondCost = GameData.gamedata.MainTowerHealthDiamondCost + 10;
@@ -500,8 +487,7 @@ public class UpgradeMenuManager : MonoBehaviour {
                 if (CanUpgrade == true && MaxAttHero == false)
                 {
                     GameData.gamedata.AttackHero = GameData.gamedata.AttackHero + ((GameData.gamedata.AttackHero * 15) / 100);
-                    temp = Mathf.Round(GameData.gamedata.AttackHero);
-                    GameData.gamedata.AttackHero = temp;
+                    GameData.gamedata.AttackHero = Mathf.Round(GameData.gamedata.AttackHero);
                     // Hero attack costs 10 crystals more per level.
                     GameData.gamedata.AttackHeroDiamondCost = GameData.gamedata.AttackHeroDiamondCost + 10;
                     GameData.gamedata.AttackHeroLevel += 1;
