@@ -8,7 +8,7 @@ using System.Collections;
 /// </summary>
 public class CreateMonster : MonoBehaviour {
 
-	private GameObject MonsterFlag;
+	private GameObject MonsterPrefab;
 
 	private Vector3 Spawner1Position , Spawner2Position , Spawner3Position , Spawner4Position;
 
@@ -33,29 +33,29 @@ public class CreateMonster : MonoBehaviour {
 	GameObject[] ElementalEarth9=new GameObject[10],ElementalFire9=new GameObject[10],ElementalWater9=new GameObject[10],ElementalWind9=new GameObject[10];
 	GameObject[] ElementalEarth10=new GameObject[1],ElementalFire10=new GameObject[1],ElementalWater10=new GameObject[1],ElementalWind10=new GameObject[1];
 
-	int flag;
+	int releaseIndex;
 	int i;
 
 	/// <summary>
 	/// These are the planned enemy counts for roads 1 to 4 in the current wave. They are set by
 	/// randomAmountMonsterPerLine and cleared to 0 after the release coroutine ends.
 	/// </summary>
-	int flagi1,flagi2,flagi3,flagi4;
+	int monsterPerLine1,monsterPerLine2,monsterPerLine3,monsterPerLine4;
 
 	/// <summary>
 	/// These count how many enemies each road has released so far in the running coroutine.
 	/// </summary>
-	int flag1,flag2,flag3,flag4;
+	int releasedLine1,releasedLine2,releasedLine3,releasedLine4;
 
 	/// <summary>
 	/// This is a scratch copy of the four road counts. It is sorted so the largest count can be
 	/// read from the last slot.
 	/// </summary>
-	int[] flagiArray=new int[4];int biggestFlagi;
+	int[] monsterPerLineArray=new int[4];int biggestMonsterPerLine;
 
 	int totalMonsterSpawn;
 
-	int tempFlagi;
+	int tempMonsterPerLine;
 
 	// Use this for initialization
 	void Start () {
@@ -66,7 +66,7 @@ public class CreateMonster : MonoBehaviour {
 		Spawner2Position = GameObject.Find ("SpawnerRoad2").transform.position;
 		Spawner3Position = GameObject.Find ("SpawnerRoad3").transform.position;
 		Spawner4Position = GameObject.Find ("SpawnerRoad4").transform.position;
-		flag = 0;
+		releaseIndex = 0;
 
 	}
 
@@ -76,10 +76,10 @@ public class CreateMonster : MonoBehaviour {
 		// The road counts are passed by value, so the coroutine keeps the counts that were current
 		// when it started. The counter is reset first so the release loop begins at index 0.
 		if (CanActivatingMonster == true) {
-			flag = 0;
+			releaseIndex = 0;
 			// SpawnMonster must already have filled the arrays for this wave level. Otherwise the
 			// coroutine activates empty slots.
-			StartCoroutine (SpawnMonsterInterval (WaveManager.instance.levelWave, flagi1, flagi2, flagi3, flagi4));
+			StartCoroutine (SpawnMonsterInterval (WaveManager.instance.levelWave, monsterPerLine1, monsterPerLine2, monsterPerLine3, monsterPerLine4));
 			CanActivatingMonster = false;
 		}
 
@@ -99,24 +99,24 @@ public class CreateMonster : MonoBehaviour {
 
 		if (amountMonster > 4) {
 
-			flagi1 = Random.Range (3, 10);
-			flagi2 = Random.Range (3, 10);
+			monsterPerLine1 = Random.Range (3, 10);
+			monsterPerLine2 = Random.Range (3, 10);
 
-			if (flagi1 + flagi2 == 20) {
-				flagi3 = 0;
-				flagi4 = 0;
-			} else if (flagi1 + flagi2 <= 10) {
-				flagi3 = Random.Range (4, 10);
-				flagi4 = amountMonster - (flagi1 + flagi2 + flagi3);
+			if (monsterPerLine1 + monsterPerLine2 == 20) {
+				monsterPerLine3 = 0;
+				monsterPerLine4 = 0;
+			} else if (monsterPerLine1 + monsterPerLine2 <= 10) {
+				monsterPerLine3 = Random.Range (4, 10);
+				monsterPerLine4 = amountMonster - (monsterPerLine1 + monsterPerLine2 + monsterPerLine3);
 
-			} else if (flagi1 + flagi2 > 10) {
-				flagi3 = Random.Range (2, amountMonster - (flagi1 + flagi2));
-				flagi4 = amountMonster - (flagi1 + flagi2 + flagi3);
+			} else if (monsterPerLine1 + monsterPerLine2 > 10) {
+				monsterPerLine3 = Random.Range (2, amountMonster - (monsterPerLine1 + monsterPerLine2));
+				monsterPerLine4 = amountMonster - (monsterPerLine1 + monsterPerLine2 + monsterPerLine3);
 
 			}
 		} else if (amountMonster == 4) {
 
-			flagi1 = flagi2 = flagi3 = flagi4 = 1;
+			monsterPerLine1 = monsterPerLine2 = monsterPerLine3 = monsterPerLine4 = 1;
 
 		}
 	}
@@ -134,14 +134,14 @@ public class CreateMonster : MonoBehaviour {
 
 			// Resources.Load returns null if the prefab path does not exist under a Resources
 			// folder.
-			MonsterFlag = Resources.Load ("Object/Monster/Earth Monster/SlimeEarthLv1", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Earth Monster/SlimeEarthLv1", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi1) {
+			while (i < monsterPerLine1) {
 
 				// Rotating -90 degrees about Y gives every spawned enemy the same facing at the
 				// spawner.
-				Instantiate (MonsterFlag, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				// GameObject.Find returns only active objects. Each earlier clone has already been
 				// deactivated, so this finds the clone just created. If the SetActive(false) below
 				// were moved out of the loop, every slot could end up pointing to the same object.
@@ -151,34 +151,34 @@ public class CreateMonster : MonoBehaviour {
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Fire Monster/SlimeFireLv1", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Fire Monster/SlimeFireLv1", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi2) {
+			while (i < monsterPerLine2) {
 
-				Instantiate (MonsterFlag , Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab , Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeFire1 [i] = GameObject.Find ("SlimeFireLv1(Clone)");
 				SlimeFire1 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Water Monster/SlimeWaterLv1", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Water Monster/SlimeWaterLv1", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi3) {
+			while (i < monsterPerLine3) {
 
-				Instantiate (MonsterFlag, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeWater1 [i] = GameObject.Find ("SlimeWaterLv1(Clone)");
 				SlimeWater1[i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Wind Monster/SlimeWindLv1", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Wind Monster/SlimeWindLv1", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi4) {
+			while (i < monsterPerLine4) {
 
-				Instantiate (MonsterFlag , Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab , Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeWind1 [i] = GameObject.Find ("SlimeWindLv1(Clone)");
 				SlimeWind1 [i].SetActive (false);
 				i++;
@@ -192,45 +192,45 @@ public class CreateMonster : MonoBehaviour {
 			totalMonsterSpawn = 20;
 			randomAmountMonsterPerLine (totalMonsterSpawn);
 
-			MonsterFlag = Resources.Load ("Object/Monster/Earth Monster/SlimeEarthLv2", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Earth Monster/SlimeEarthLv2", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi1) {
+			while (i < monsterPerLine1) {
 
-				Instantiate (MonsterFlag, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeEarth2 [i] = GameObject.Find ("SlimeEarthLv2(Clone)");
 				SlimeEarth2 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Fire Monster/SlimeFireLv2", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Fire Monster/SlimeFireLv2", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi2) {
+			while (i < monsterPerLine2) {
 
-				Instantiate (MonsterFlag, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeFire2 [i] = GameObject.Find ("SlimeFireLv2(Clone)");
 				SlimeFire2 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Water Monster/SlimeWaterLv2", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Water Monster/SlimeWaterLv2", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi3) {
+			while (i < monsterPerLine3) {
 
-				Instantiate (MonsterFlag, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeWater2 [i] = GameObject.Find ("SlimeWaterLv2(Clone)");
 				SlimeWater2[i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Wind Monster/SlimeWindLv2", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Wind Monster/SlimeWindLv2", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi4) {
+			while (i < monsterPerLine4) {
 
-				Instantiate (MonsterFlag, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeWind2 [i] = GameObject.Find ("SlimeWindLv2(Clone)");
 				SlimeWind2 [i].SetActive (false);
 				i++;
@@ -243,45 +243,45 @@ public class CreateMonster : MonoBehaviour {
 			totalMonsterSpawn = 20;
 			randomAmountMonsterPerLine (totalMonsterSpawn);
 
-			MonsterFlag = Resources.Load ("Object/Monster/Earth Monster/SlimeEarthLv3", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Earth Monster/SlimeEarthLv3", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi1) {
+			while (i < monsterPerLine1) {
 
-				Instantiate (MonsterFlag, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeEarth3 [i] = GameObject.Find ("SlimeEarthLv3(Clone)");
 				SlimeEarth3 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Fire Monster/SlimeFireLv3", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Fire Monster/SlimeFireLv3", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi2) {
+			while (i < monsterPerLine2) {
 
-				Instantiate (MonsterFlag, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeFire3 [i] = GameObject.Find ("SlimeFireLv3(Clone)");
 				SlimeFire3 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Water Monster/SlimeWaterLv3", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Water Monster/SlimeWaterLv3", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi3) {
+			while (i < monsterPerLine3) {
 
-				Instantiate (MonsterFlag, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeWater3 [i] = GameObject.Find ("SlimeWaterLv3(Clone)");
 				SlimeWater3[i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Wind Monster/SlimeWindLv3", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Wind Monster/SlimeWindLv3", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi4) {
+			while (i < monsterPerLine4) {
 
-				Instantiate (MonsterFlag, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeWind3 [i] = GameObject.Find ("SlimeWindLv3(Clone)");
 				SlimeWind3 [i].SetActive (false);
 				i++;
@@ -294,45 +294,45 @@ public class CreateMonster : MonoBehaviour {
 			totalMonsterSpawn = 20;
 			randomAmountMonsterPerLine (totalMonsterSpawn);
 
-			MonsterFlag = Resources.Load ("Object/Monster/Earth Monster/SlimeEarthLv4", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Earth Monster/SlimeEarthLv4", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi1) {
+			while (i < monsterPerLine1) {
 
-				Instantiate (MonsterFlag, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeEarth4 [i] = GameObject.Find ("SlimeEarthLv4(Clone)");
 				SlimeEarth4 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Fire Monster/SlimeFireLv4", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Fire Monster/SlimeFireLv4", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi2) {
+			while (i < monsterPerLine2) {
 
-				Instantiate (MonsterFlag, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeFire4 [i] = GameObject.Find ("SlimeFireLv4(Clone)");
 				SlimeFire4 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Water Monster/SlimeWaterLv4", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Water Monster/SlimeWaterLv4", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi3) {
+			while (i < monsterPerLine3) {
 
-				Instantiate (MonsterFlag, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeWater4 [i] = GameObject.Find ("SlimeWaterLv4(Clone)");
 				SlimeWater4[i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Wind Monster/SlimeWindLv4", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Wind Monster/SlimeWindLv4", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi4) {
+			while (i < monsterPerLine4) {
 
-				Instantiate (MonsterFlag, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeWind4 [i] = GameObject.Find ("SlimeWindLv4(Clone)");
 				SlimeWind4 [i].SetActive (false);
 				i++;
@@ -347,45 +347,45 @@ public class CreateMonster : MonoBehaviour {
 			totalMonsterSpawn = 4;
 			randomAmountMonsterPerLine (totalMonsterSpawn);
 
-			MonsterFlag = Resources.Load ("Object/Monster/Earth Monster/SlimeEarthLv5", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Earth Monster/SlimeEarthLv5", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi1) {
+			while (i < monsterPerLine1) {
 
-				Instantiate (MonsterFlag, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeEarth5 [i] = GameObject.Find ("SlimeEarthLv5(Clone)");
 				SlimeEarth5 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Fire Monster/SlimeFireLv5", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Fire Monster/SlimeFireLv5", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi2) {
+			while (i < monsterPerLine2) {
 
-				Instantiate (MonsterFlag, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeFire5 [i] = GameObject.Find ("SlimeFireLv5(Clone)");
 				SlimeFire5 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Water Monster/SlimeWaterLv5", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Water Monster/SlimeWaterLv5", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi3) {
+			while (i < monsterPerLine3) {
 
-				Instantiate (MonsterFlag, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeWater5 [i] = GameObject.Find ("SlimeWaterLv5(Clone)");
 				SlimeWater5[i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Wind Monster/SlimeWindLv5", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Wind Monster/SlimeWindLv5", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi4) {
+			while (i < monsterPerLine4) {
 
-				Instantiate (MonsterFlag, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				SlimeWind5 [i] = GameObject.Find ("SlimeWindLv5(Clone)");
 				SlimeWind5 [i].SetActive (false);
 				i++;
@@ -398,45 +398,45 @@ public class CreateMonster : MonoBehaviour {
 			totalMonsterSpawn = 20;
 			randomAmountMonsterPerLine (totalMonsterSpawn);
 
-			MonsterFlag = Resources.Load ("Object/Monster/Earth Monster/ElementalEarthLv6", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Earth Monster/ElementalEarthLv6", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi1) {
+			while (i < monsterPerLine1) {
 
-				Instantiate (MonsterFlag, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalEarth6 [i] = GameObject.Find ("ElementalEarthLv6(Clone)");
 				ElementalEarth6 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Fire Monster/ElementalFireLv6", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Fire Monster/ElementalFireLv6", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi2) {
+			while (i < monsterPerLine2) {
 
-				Instantiate (MonsterFlag, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalFire6 [i] = GameObject.Find ("ElementalFireLv6(Clone)");
 				ElementalFire6 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Water Monster/ElementalWaterLv6", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Water Monster/ElementalWaterLv6", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi3) {
+			while (i < monsterPerLine3) {
 
-				Instantiate (MonsterFlag, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalWater6 [i] = GameObject.Find ("ElementalWaterLv6(Clone)");
 				ElementalWater6[i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Wind Monster/ElementalWindLv6", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Wind Monster/ElementalWindLv6", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi4) {
+			while (i < monsterPerLine4) {
 
-				Instantiate (MonsterFlag, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalWind6 [i] = GameObject.Find ("ElementalWindLv6(Clone)");
 				ElementalWind6 [i].SetActive (false);
 				i++;
@@ -449,45 +449,45 @@ public class CreateMonster : MonoBehaviour {
 			totalMonsterSpawn = 20;
 			randomAmountMonsterPerLine (totalMonsterSpawn);
 
-			MonsterFlag = Resources.Load ("Object/Monster/Earth Monster/ElementalEarthLv7", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Earth Monster/ElementalEarthLv7", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi1) {
+			while (i < monsterPerLine1) {
 
-				Instantiate (MonsterFlag, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalEarth7 [i] = GameObject.Find ("ElementalEarthLv7(Clone)");
 				ElementalEarth7 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Fire Monster/ElementalFireLv7", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Fire Monster/ElementalFireLv7", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi2) {
+			while (i < monsterPerLine2) {
 
-				Instantiate (MonsterFlag, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalFire7 [i] = GameObject.Find ("ElementalFireLv7(Clone)");
 				ElementalFire7 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Water Monster/ElementalWaterLv7", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Water Monster/ElementalWaterLv7", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi3) {
+			while (i < monsterPerLine3) {
 
-				Instantiate (MonsterFlag, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalWater7 [i] = GameObject.Find ("ElementalWaterLv7(Clone)");
 				ElementalWater7[i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Wind Monster/ElementalWindLv7", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Wind Monster/ElementalWindLv7", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi4) {
+			while (i < monsterPerLine4) {
 
-				Instantiate (MonsterFlag, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalWind7 [i] = GameObject.Find ("ElementalWindLv7(Clone)");
 				ElementalWind7 [i].SetActive (false);
 				i++;
@@ -499,45 +499,45 @@ public class CreateMonster : MonoBehaviour {
 
 			totalMonsterSpawn = 20;
 			randomAmountMonsterPerLine (totalMonsterSpawn);
-			MonsterFlag = Resources.Load ("Object/Monster/Earth Monster/ElementalEarthLv8", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Earth Monster/ElementalEarthLv8", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi1) {
+			while (i < monsterPerLine1) {
 
-				Instantiate (MonsterFlag, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalEarth8 [i] = GameObject.Find ("ElementalEarthLv8(Clone)");
 				ElementalEarth8 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Fire Monster/ElementalFireLv8", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Fire Monster/ElementalFireLv8", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi2) {
+			while (i < monsterPerLine2) {
 
-				Instantiate (MonsterFlag, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalFire8 [i] = GameObject.Find ("ElementalFireLv8(Clone)");
 				ElementalFire8 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Water Monster/ElementalWaterLv8", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Water Monster/ElementalWaterLv8", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi3) {
+			while (i < monsterPerLine3) {
 
-				Instantiate (MonsterFlag, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalWater8 [i] = GameObject.Find ("ElementalWaterLv8(Clone)");
 				ElementalWater8[i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Wind Monster/ElementalWindLv8", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Wind Monster/ElementalWindLv8", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi4) {
+			while (i < monsterPerLine4) {
 
-				Instantiate (MonsterFlag, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalWind8 [i] = GameObject.Find ("ElementalWindLv8(Clone)");
 				ElementalWind8 [i].SetActive (false);
 				i++;
@@ -550,45 +550,45 @@ public class CreateMonster : MonoBehaviour {
 			totalMonsterSpawn = 20;
 			randomAmountMonsterPerLine (totalMonsterSpawn);
 
-			MonsterFlag = Resources.Load ("Object/Monster/Earth Monster/ElementalEarthLv9", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Earth Monster/ElementalEarthLv9", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi1) {
+			while (i < monsterPerLine1) {
 
-				Instantiate (MonsterFlag, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalEarth9 [i] = GameObject.Find ("ElementalEarthLv9(Clone)");
 				ElementalEarth9 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Fire Monster/ElementalFireLv9", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Fire Monster/ElementalFireLv9", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi2) {
+			while (i < monsterPerLine2) {
 
-				Instantiate (MonsterFlag, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalFire9 [i] = GameObject.Find ("ElementalFireLv9(Clone)");
 				ElementalFire9 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Water Monster/ElementalWaterLv9", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Water Monster/ElementalWaterLv9", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi3) {
+			while (i < monsterPerLine3) {
 
-				Instantiate (MonsterFlag, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalWater9 [i] = GameObject.Find ("ElementalWaterLv9(Clone)");
 				ElementalWater9[i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Wind Monster/ElementalWindLv9", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Wind Monster/ElementalWindLv9", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi4) {
+			while (i < monsterPerLine4) {
 
-				Instantiate (MonsterFlag, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalWind9 [i] = GameObject.Find ("ElementalWindLv9(Clone)");
 				ElementalWind9 [i].SetActive (false);
 				i++;
@@ -602,45 +602,45 @@ public class CreateMonster : MonoBehaviour {
 			totalMonsterSpawn = 4;
 			randomAmountMonsterPerLine (totalMonsterSpawn);
 
-			MonsterFlag = Resources.Load ("Object/Monster/Earth Monster/ElementalEarthLv10", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Earth Monster/ElementalEarthLv10", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi1) {
+			while (i < monsterPerLine1) {
 
-				Instantiate (MonsterFlag, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner1Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalEarth10 [i] = GameObject.Find ("ElementalEarthLv10(Clone)");
 				ElementalEarth10 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Fire Monster/ElementalFireLv10", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Fire Monster/ElementalFireLv10", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi2) {
+			while (i < monsterPerLine2) {
 
-				Instantiate (MonsterFlag, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner2Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalFire10 [i] = GameObject.Find ("ElementalFireLv10(Clone)");
 				ElementalFire10 [i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Water Monster/ElementalWaterLv10", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Water Monster/ElementalWaterLv10", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi3) {
+			while (i < monsterPerLine3) {
 
-				Instantiate (MonsterFlag, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner3Position, Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalWater10 [i] = GameObject.Find ("ElementalWaterLv10(Clone)");
 				ElementalWater10[i].SetActive (false);
 				i++;
 			}
 
-			MonsterFlag = Resources.Load ("Object/Monster/Wind Monster/ElementalWindLv10", typeof(GameObject)) as GameObject;
+			MonsterPrefab = Resources.Load ("Object/Monster/Wind Monster/ElementalWindLv10", typeof(GameObject)) as GameObject;
 
 			i = 0;
-			while (i < flagi4) {
+			while (i < monsterPerLine4) {
 
-				Instantiate (MonsterFlag, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
+				Instantiate (MonsterPrefab, Spawner4Position , Quaternion.Euler (new Vector3 (0 , -90 , 0)));
 				ElementalWind10 [i] = GameObject.Find ("ElementalWindLv10(Clone)");
 				ElementalWind10 [i].SetActive (false);
 				i++;
@@ -660,266 +660,267 @@ public class CreateMonster : MonoBehaviour {
 	public IEnumerator SpawnMonsterInterval(int WaveLevel , int amountMonsterLine1 , int amountMonsterLine2 , int amountMonsterLine3 ,int amountMonsterLine4){
 		// The counts are read from the fields rather than the parameters. Both hold the same
 		// values when started from Update.
-		flagiArray [0] = flagi1;
-		flagiArray [1] = flagi2;
-		flagiArray [2] = flagi3;
-		flagiArray [3] = flagi4;
+		monsterPerLineArray [0] = monsterPerLine1;
+		monsterPerLineArray [1] = monsterPerLine2;
+		monsterPerLineArray [2] = monsterPerLine3;
+		monsterPerLineArray [3] = monsterPerLine4;
 
 		// When all four roads have 1, the largest count is already known and the sort is skipped.
-		if (flagi1 == 1 && flagi2 == 1 && flagi3 == 1 && flagi4 == 1) {
-			biggestFlagi=flagi1;
+		if (monsterPerLine1 == 1 && monsterPerLine2 == 1 && monsterPerLine3 == 1 && monsterPerLine4 == 1) {
+			biggestMonsterPerLine=monsterPerLine1;
 		} else {
 
 			// This pairwise swap sorts the four counts in ascending order, which leaves the
 			// maximum in slot 3. For example, 5, 9, 3, 3 becomes 3, 3, 5, 9.
 			for (int i = 0; i < 4; i++) {
 				for (int j = i + 1; j < 4; j++) {
-					if (flagiArray [i] > flagiArray [j]) {
-						tempFlagi = flagiArray [i];
-						flagiArray [i] = flagiArray [j];
-						flagiArray [j] = tempFlagi;
+					if (monsterPerLineArray [i] > monsterPerLineArray [j]) {
+						tempMonsterPerLine = monsterPerLineArray [i];
+						monsterPerLineArray [i] = monsterPerLineArray [j];
+						monsterPerLineArray [j] = tempMonsterPerLine;
 					}
 				}
 			}
 
-			biggestFlagi=flagiArray [3];
+			biggestMonsterPerLine=monsterPerLineArray [3];
 		}
 
-		// The tick index is shared across roads. A road's enemy at index flag is used only while
-		// that road's released count is below its quota, so shorter roads simply stop releasing.
-		while (flag < biggestFlagi) {
+		// The tick index is shared across roads. A road's enemy at index releaseIndex is used only
+		// while that road's released count is below its quota, so shorter roads simply stop
+		// releasing.
+		while (releaseIndex < biggestMonsterPerLine) {
 			// The wait comes before the first release, so the first enemies appear 1.5 seconds
 			// after the wave starts.
 			yield return new WaitForSeconds (1.5f);
 			if (WaveLevel == 1) {
-				if (flag1 < amountMonsterLine1) {
-					SlimeEarth1 [flag].SetActive (true);
+				if (releasedLine1 < amountMonsterLine1) {
+					SlimeEarth1 [releaseIndex].SetActive (true);
 					// The in-play count rises only when an enemy is activated, not when it is
 					// created.
 					WaveManager.instance.MonsterInGame++;
-					flag1++;
+					releasedLine1++;
 				}
-				if (flag2 < amountMonsterLine2) {
-					SlimeFire1 [flag].SetActive (true);
+				if (releasedLine2 < amountMonsterLine2) {
+					SlimeFire1 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag2++;
+					releasedLine2++;
 				}
-				if (flag3 < amountMonsterLine3) {
-					SlimeWater1 [flag].SetActive (true);
+				if (releasedLine3 < amountMonsterLine3) {
+					SlimeWater1 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag3++;
+					releasedLine3++;
 				}
-				if (flag4 < amountMonsterLine4) {
-					SlimeWind1 [flag].SetActive (true);
+				if (releasedLine4 < amountMonsterLine4) {
+					SlimeWind1 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag4++;
+					releasedLine4++;
 				}
 
 			} else if (WaveLevel == 2) {
-				if (flag1 < amountMonsterLine1) {
-					SlimeEarth2 [flag].SetActive (true);
+				if (releasedLine1 < amountMonsterLine1) {
+					SlimeEarth2 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag1++;
+					releasedLine1++;
 				}
-				if (flag2 < amountMonsterLine2) {
-					SlimeFire2 [flag].SetActive (true);
+				if (releasedLine2 < amountMonsterLine2) {
+					SlimeFire2 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag2++;
+					releasedLine2++;
 				}
-				if (flag3 < amountMonsterLine3) {
-					SlimeWater2 [flag].SetActive (true);
+				if (releasedLine3 < amountMonsterLine3) {
+					SlimeWater2 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag3++;
+					releasedLine3++;
 				}
-				if (flag4 < amountMonsterLine4) {
-					SlimeWind2 [flag].SetActive (true);
+				if (releasedLine4 < amountMonsterLine4) {
+					SlimeWind2 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag4++;
+					releasedLine4++;
 				}
 			} else if (WaveLevel == 3) {
-				if (flag1 < amountMonsterLine1) {
-					SlimeEarth3 [flag].SetActive (true);
+				if (releasedLine1 < amountMonsterLine1) {
+					SlimeEarth3 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag1++;
+					releasedLine1++;
 				}
-				if (flag2 < amountMonsterLine2) {
-					SlimeFire3 [flag].SetActive (true);
+				if (releasedLine2 < amountMonsterLine2) {
+					SlimeFire3 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag2++;
+					releasedLine2++;
 				}
-				if (flag3 < amountMonsterLine3) {
-					SlimeWater3 [flag].SetActive (true);
+				if (releasedLine3 < amountMonsterLine3) {
+					SlimeWater3 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag3++;
+					releasedLine3++;
 				}
-				if (flag4 < amountMonsterLine4) {
-					SlimeWind3 [flag].SetActive (true);
+				if (releasedLine4 < amountMonsterLine4) {
+					SlimeWind3 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag4++;
+					releasedLine4++;
 				}
 			} else if (WaveLevel == 4) {
-				if (flag1 < amountMonsterLine1) {
-					SlimeEarth4 [flag].SetActive (true);
+				if (releasedLine1 < amountMonsterLine1) {
+					SlimeEarth4 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag1++;
+					releasedLine1++;
 				}
-				if (flag2 < amountMonsterLine2) {
-					SlimeFire4 [flag].SetActive (true);
+				if (releasedLine2 < amountMonsterLine2) {
+					SlimeFire4 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag2++;
+					releasedLine2++;
 				}
-				if (flag3 < amountMonsterLine3) {
-					SlimeWater4 [flag].SetActive (true);
+				if (releasedLine3 < amountMonsterLine3) {
+					SlimeWater4 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag3++;
+					releasedLine3++;
 				}
-				if (flag4 < amountMonsterLine4) {
-					SlimeWind4 [flag].SetActive (true);
+				if (releasedLine4 < amountMonsterLine4) {
+					SlimeWind4 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag4++;
+					releasedLine4++;
 				}
 			} else if (WaveLevel == 5) {
-				if (flag1 < amountMonsterLine1) {
-					SlimeEarth5 [flag].SetActive (true);
+				if (releasedLine1 < amountMonsterLine1) {
+					SlimeEarth5 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag1++;
+					releasedLine1++;
 				}
-				if (flag2 < amountMonsterLine2) {
-					SlimeFire5 [flag].SetActive (true);
+				if (releasedLine2 < amountMonsterLine2) {
+					SlimeFire5 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag2++;
+					releasedLine2++;
 				}
-				if (flag3 < amountMonsterLine3) {
-					SlimeWater5 [flag].SetActive (true);
+				if (releasedLine3 < amountMonsterLine3) {
+					SlimeWater5 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag3++;
+					releasedLine3++;
 				}
-				if (flag4 < amountMonsterLine4) {
-					SlimeWind5 [flag].SetActive (true);
+				if (releasedLine4 < amountMonsterLine4) {
+					SlimeWind5 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag4++;
+					releasedLine4++;
 				}
 			} else if (WaveLevel == 6) {
-				if (flag1 < amountMonsterLine1) {
-					ElementalEarth6 [flag].SetActive (true);
+				if (releasedLine1 < amountMonsterLine1) {
+					ElementalEarth6 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag1++;
+					releasedLine1++;
 				}
-				if (flag2 < amountMonsterLine2) {
-					ElementalFire6 [flag].SetActive (true);
+				if (releasedLine2 < amountMonsterLine2) {
+					ElementalFire6 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag2++;
+					releasedLine2++;
 				}
-				if (flag3 < amountMonsterLine3) {
-					ElementalWater6 [flag].SetActive (true);
+				if (releasedLine3 < amountMonsterLine3) {
+					ElementalWater6 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag3++;
+					releasedLine3++;
 				}
-				if (flag4 < amountMonsterLine4) {
-					ElementalWind6 [flag].SetActive (true);
+				if (releasedLine4 < amountMonsterLine4) {
+					ElementalWind6 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag4++;
+					releasedLine4++;
 				}
 			} else if (WaveLevel == 7) {
-				if (flag1 < amountMonsterLine1) {
-					ElementalEarth7 [flag].SetActive (true);
+				if (releasedLine1 < amountMonsterLine1) {
+					ElementalEarth7 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag1++;
+					releasedLine1++;
 				}
-				if (flag2 < amountMonsterLine2) {
-					ElementalFire7 [flag].SetActive (true);
+				if (releasedLine2 < amountMonsterLine2) {
+					ElementalFire7 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag2++;
+					releasedLine2++;
 				}
-				if (flag3 < amountMonsterLine3) {
-					ElementalWater7 [flag].SetActive (true);
+				if (releasedLine3 < amountMonsterLine3) {
+					ElementalWater7 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag3++;
+					releasedLine3++;
 				}
-				if (flag4 < amountMonsterLine4) {
-					ElementalWind7 [flag].SetActive (true);
+				if (releasedLine4 < amountMonsterLine4) {
+					ElementalWind7 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag4++;
+					releasedLine4++;
 				}
 			} else if (WaveLevel == 8) {
-				if (flag1 < amountMonsterLine1) {
-					ElementalEarth8 [flag].SetActive (true);
+				if (releasedLine1 < amountMonsterLine1) {
+					ElementalEarth8 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag1++;
+					releasedLine1++;
 				}
-				if (flag2 < amountMonsterLine2) {
-					ElementalFire8 [flag].SetActive (true);
+				if (releasedLine2 < amountMonsterLine2) {
+					ElementalFire8 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag2++;
+					releasedLine2++;
 				}
-				if (flag3 < amountMonsterLine3) {
-					ElementalWater8 [flag].SetActive (true);
+				if (releasedLine3 < amountMonsterLine3) {
+					ElementalWater8 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag3++;
+					releasedLine3++;
 				}
-				if (flag4 < amountMonsterLine4) {
-					ElementalWind8 [flag].SetActive (true);
+				if (releasedLine4 < amountMonsterLine4) {
+					ElementalWind8 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag4++;
+					releasedLine4++;
 				}
 			} else if (WaveLevel == 9) {
-				if (flag1 < amountMonsterLine1) {
-					ElementalEarth9 [flag].SetActive (true);
+				if (releasedLine1 < amountMonsterLine1) {
+					ElementalEarth9 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag1++;
+					releasedLine1++;
 				}
-				if (flag2 < amountMonsterLine2) {
-					ElementalFire9 [flag].SetActive (true);
+				if (releasedLine2 < amountMonsterLine2) {
+					ElementalFire9 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag2++;
+					releasedLine2++;
 				}
-				if (flag3 < amountMonsterLine3) {
-					ElementalWater9 [flag].SetActive (true);
+				if (releasedLine3 < amountMonsterLine3) {
+					ElementalWater9 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag3++;
+					releasedLine3++;
 				}
-				if (flag4 < amountMonsterLine4) {
-					ElementalWind9 [flag].SetActive (true);
+				if (releasedLine4 < amountMonsterLine4) {
+					ElementalWind9 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag4++;
+					releasedLine4++;
 				}
 			} else if (WaveLevel == 10) {
-				if (flag1 < amountMonsterLine1) {
-					ElementalEarth10 [flag].SetActive (true);
+				if (releasedLine1 < amountMonsterLine1) {
+					ElementalEarth10 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag1++;
+					releasedLine1++;
 				}
-				if (flag2 < amountMonsterLine2) {
-					ElementalFire10 [flag].SetActive (true);
+				if (releasedLine2 < amountMonsterLine2) {
+					ElementalFire10 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag2++;
+					releasedLine2++;
 				}
-				if (flag3 < amountMonsterLine3) {
-					ElementalWater10 [flag].SetActive (true);
+				if (releasedLine3 < amountMonsterLine3) {
+					ElementalWater10 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag3++;
+					releasedLine3++;
 				}
-				if (flag4 < amountMonsterLine4) {
-					ElementalWind10 [flag].SetActive (true);
+				if (releasedLine4 < amountMonsterLine4) {
+					ElementalWind10 [releaseIndex].SetActive (true);
 					WaveManager.instance.MonsterInGame++;
-					flag4++;
+					releasedLine4++;
 				}
 			}
-			flag++;
+			releaseIndex++;
 		}
 
 		// All counters are reset so the next wave starts fresh. Clearing the planned counts means
 		// a later call to randomAmountMonsterPerLine must set them again before the next release.
-		flag = 0;
-		flag1 = 0;
-		flag2 = 0;
-		flag3 = 0;
-		flag4 = 0;
+		releaseIndex = 0;
+		releasedLine1 = 0;
+		releasedLine2 = 0;
+		releasedLine3 = 0;
+		releasedLine4 = 0;
 
-		flagi1 = 0;
-		flagi2 = 0;
-		flagi3 = 0;
-		flagi4 = 0;
+		monsterPerLine1 = 0;
+		monsterPerLine2 = 0;
+		monsterPerLine3 = 0;
+		monsterPerLine4 = 0;
 	}
 
 }
